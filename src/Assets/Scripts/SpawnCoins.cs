@@ -1,0 +1,31 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class SpawnCoins : MonoBehaviour {
+	public GameObject[] enemies;
+	public GameObject[] pos;
+	public GameObject look;
+	public GameObject score;//score object
+	public int amount;
+	private Vector3 spawnPoint;
+	private int number;
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		enemies = GameObject.FindGameObjectsWithTag("Coin");
+		amount = enemies.Length;
+		if(amount != 2)
+			InvokeRepeating("spawnEnemy",20.0f,10.0f);
+		
+	}
+	
+	void spawnEnemy () {
+		int enemyPos = Random.Range(0, pos.Length - 1);
+		spawnPoint = pos[enemyPos].transform.position;
+		int en = Random.Range(0, enemies.Length - 1);
+		Instantiate(enemies [en], spawnPoint, Quaternion.identity);
+		CancelInvoke();
+	}
+}
