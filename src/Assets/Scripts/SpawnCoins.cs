@@ -22,9 +22,9 @@ public class SpawnCoins : MonoBehaviour {
 	}
 	
 	void spawnEnemy () {
-		int enemyPos = Random.Range(0, pos.Length - 1);
+		int enemyPos = Random.Range(0, pos.Length);
 		spawnPoint = pos[enemyPos].transform.position;
-		int en = Random.Range(0, enemies.Length - 1);
+		int en = Random.Range(0, enemies.Length);
 		Instantiate(enemies [en], spawnPoint, Quaternion.identity);
 		CancelInvoke();
 	}
