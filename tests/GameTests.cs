@@ -13,6 +13,7 @@ public class GameTests {
 	static Text Label(string text) { var t = Add<Text>(); t.text = text; return t; }
 	static int Count(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
 	static void Frames(int count) { for (int i = 0; i < count; i++) Engine.Frame(0.25f); }
+	static StringWriter Errors() { var log = new StringWriter(); Console.SetError(log); return log; }
 	static void Near(Vector3 expected, Vector3 actual) => Assert.True((expected - actual).magnitude < 1e-3);
 	static GameObject Body(string tag, float y = 0) {
 		var o = new GameObject(tag) { tag = tag };
@@ -143,6 +144,10 @@ public class GameTests {
 		Frames(60);
 		Assert.Equal(number, Count("Enemy"));
 		Assert.Contains(GameObject.FindGameObjectsWithTag("Enemy"), e => e.transform.position.x == 5);
+		foreach (var enemy in GameObject.FindGameObjectsWithTag("Enemy")) GameObject.Destroy(enemy);
+		var log = Errors();
+		Frames(8);
+		Assert.Equal("", log.ToString());
 	}
 
 	[Fact]
@@ -157,6 +162,10 @@ public class GameTests {
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Coin")[1].transform.position.x);
 		Frames(200);
 		Assert.Equal(2, Count("Coin"));
+		foreach (var coin in GameObject.FindGameObjectsWithTag("Coin")) GameObject.Destroy(coin);
+		var log = Errors();
+		Frames(200);
+		Assert.Equal("", log.ToString());
 	}
 
 	[Theory]
@@ -218,8 +227,7 @@ public class GameTests {
 	[InlineData(ShowResult.Skipped, 5, "The ad was skipped before reaching the end.")]
 	[InlineData(ShowResult.Failed, 5, "The ad failed to be shown.")]
 	public void Rewarded_ad_pays_ten_coins_when_watched_to_the_end(ShowResult outcome, int coins, string line) {
-		var console = new StringWriter();
-		Console.SetError(console);
+		var console = Errors();
 		Advertisement.outcome = outcome;
 		PlayerPrefs.SetInt("coins", 5);
 		Add<AdMenu>().ShowRewardedAd();

@@ -38,7 +38,8 @@ public class spawn : MonoBehaviour {
 		int enemyPos = Random.Range(0, pos.Length);
 		spawnPoint = pos[enemyPos].transform.position;
 		int en = Random.Range(0, enemies.Length);
-		Instantiate(enemies [en], spawnPoint, Quaternion.identity);
+		if(enemies.Length > 0)
+			Instantiate(enemies [en], spawnPoint, Quaternion.identity);
 		CancelInvoke();
 	}
 }
