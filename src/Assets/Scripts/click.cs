@@ -29,7 +29,7 @@ public class click : MonoBehaviour {
 				if(ii%5==0)
 				{
 				GetComponent<AudioSource>().Play();
-					GameObject ins = (GameObject)Instantiate (bullet);
+					GameObject ins = Instantiate (bullet);
 					ins.transform.position = transform.position + transform.forward* 1.2f;
 					ins.transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, 10f*Time.deltaTime);
 					Rigidbody rigidbody = ins.GetComponent<Rigidbody>();

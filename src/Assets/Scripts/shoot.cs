@@ -9,7 +9,7 @@ public class shoot : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	GameObject ins = ( GameObject )Instantiate (bullet);
+	GameObject ins = Instantiate (bullet);
 	ins.transform.position = transform.position + transform.forward ;
 	Rigidbody rigidbody = ins.GetComponent<Rigidbody>();
 	rigidbody.velocity = transform.forward * 40;
