@@ -32,8 +32,7 @@ public class click : MonoBehaviour {
 					GameObject ins = Instantiate (bullet);
 					ins.transform.position = transform.position + transform.forward* 1.2f;
 					ins.transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, 10f*Time.deltaTime);
-					Rigidbody rigidbody = ins.GetComponent<Rigidbody>();
-					rigidbody.velocity = transform.forward * 30;
+					ins.GetComponent<Rigidbody>().velocity = transform.forward * 30;
 				}
 				ii++;
 			}

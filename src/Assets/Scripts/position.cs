@@ -7,8 +7,7 @@ public class position : MonoBehaviour {
 	private float marginFactor ;
 	// Use this for initialization
 	void Start () {
-		Vector3 ard = 		Camera.main.ScreenToWorldPoint (new Vector3 (0,0,5));
-		transform.position =ard ;
+		transform.position = Camera.main.ScreenToWorldPoint (new Vector3 (0,0,5));
 	}
 	
 	// Update is called once per frame

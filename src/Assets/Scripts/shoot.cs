@@ -11,7 +11,6 @@ public class shoot : MonoBehaviour {
 	void Update () {
 	GameObject ins = Instantiate (bullet);
 	ins.transform.position = transform.position + transform.forward ;
-	Rigidbody rigidbody = ins.GetComponent<Rigidbody>();
-	rigidbody.velocity = transform.forward * 40;
+	ins.GetComponent<Rigidbody>().velocity = transform.forward * 40;
 	}
 }
