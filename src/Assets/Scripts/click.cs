@@ -4,7 +4,7 @@ public class click : MonoBehaviour {
 	private float th;
 	private int floorMask;
 	public GameObject bullet;
-	private int ii ;
+	private int touchedFrames ;
 	private float baseAngle;
 	// Use this for initialization
 	void Start () {
@@ -26,7 +26,7 @@ public class click : MonoBehaviour {
 				Vector3 targetPoint = camRay.GetPoint (hitDist);
 				Quaternion targetRotation = Quaternion.LookRotation (targetPoint - transform.position);
 				transform.rotation = Quaternion.Slerp (transform.rotation, targetRotation, 5f * Time.deltaTime);
-				if(ii%5==0)
+				if(touchedFrames%5==0)
 				{
 				GetComponent<AudioSource>().Play();
 					GameObject ins = Instantiate (bullet);
@@ -34,7 +34,7 @@ public class click : MonoBehaviour {
 					ins.transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, 10f*Time.deltaTime);
 					ins.GetComponent<Rigidbody>().velocity = transform.forward * 30;
 				}
-				ii++;
+				touchedFrames++;
 			}
 		}
 

@@ -7,7 +7,7 @@ public class load : MonoBehaviour {
 	public float speed=0.8f;
 	int drawdepth=-1000;
 	float alpha=1.0f;
-	int faded = -1 ;
+	int fadeDirection = -1 ;
 	// Use this for initialization
 	void Start () {
 		Time.timeScale = 1;
@@ -19,7 +19,7 @@ public class load : MonoBehaviour {
 	
 	}
 	void OnGUI(){
-		alpha += faded * speed * Time.deltaTime ; 
+		alpha += fadeDirection * speed * Time.deltaTime ; 
 		alpha = Mathf.Clamp01 (alpha);
 		GUI.color = new Color (GUI.color.r , GUI.color.g, GUI.color.b, alpha);
 		GUI.depth = drawdepth;
@@ -28,7 +28,7 @@ public class load : MonoBehaviour {
 	}
 	
 	public float BeginFade(int fade){
-		faded = fade;
+		fadeDirection = fade;
 		return speed;
 	}
 	
@@ -37,8 +37,8 @@ public class load : MonoBehaviour {
 	}
 	
 	public IEnumerator FadeIn () {
-		float fadet = BeginFade(1);
-		yield return new WaitForSeconds (fadet);
+		float fadeTime = BeginFade(1);
+		yield return new WaitForSeconds (fadeTime);
 
 	}
 
