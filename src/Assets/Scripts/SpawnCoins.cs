@@ -17,16 +17,16 @@ public class SpawnCoins : MonoBehaviour {
 		enemies = GameObject.FindGameObjectsWithTag("Coin");
 		amount = enemies.Length;
 		if(amount != 2)
-			InvokeRepeating("spawnEnemy",20.0f,10.0f);
+			InvokeRepeating("spawnCoin",20.0f,10.0f);
 		
 	}
 	
-	void spawnEnemy () {
-		int enemyPos = Random.Range(0, pos.Length);
-		spawnPoint = pos[enemyPos].transform.position;
-		int en = Random.Range(0, enemies.Length);
+	void spawnCoin () {
+		int coinPos = Random.Range(0, pos.Length);
+		spawnPoint = pos[coinPos].transform.position;
+		int coinIndex = Random.Range(0, enemies.Length);
 		if(enemies.Length > 0)
-			Instantiate(enemies [en], spawnPoint, Quaternion.identity);
+			Instantiate(enemies [coinIndex], spawnPoint, Quaternion.identity);
 		CancelInvoke();
 	}
 }

@@ -37,9 +37,9 @@ public class spawn : MonoBehaviour {
 	void spawnEnemy () {
 		int enemyPos = Random.Range(0, pos.Length);
 		spawnPoint = pos[enemyPos].transform.position;
-		int en = Random.Range(0, enemies.Length);
+		int enemyIndex = Random.Range(0, enemies.Length);
 		if(enemies.Length > 0)
-			Instantiate(enemies [en], spawnPoint, Quaternion.identity);
+			Instantiate(enemies [enemyIndex], spawnPoint, Quaternion.identity);
 		CancelInvoke();
 	}
 }
